@@ -38,7 +38,7 @@ namespace P7SViewer
                 if (extensions != null)
                 {
                     // Temporary variables
-                    X509Extension ext;
+                    Org.BouncyCastle.Asn1.X509.X509Extension ext;
                     Asn1OctetString octerString;
                     Asn1Object asn1Object;
 
@@ -129,7 +129,7 @@ namespace P7SViewer
             }
         }
 
-        private static bool IsRevoked(string crlUrl, X509Certificate revokedCert)
+        private static bool IsRevoked(string crlUrl, Org.BouncyCastle.X509.X509Certificate revokedCert)
         {
             try
             {

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Drives the programs' forms in this process: clicks their private buttons and answers the modal
+// dialogs that they open (message boxes, file dialogs), recording each dialog's text.
+static class Ui
+{
+    public static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+    }
+
+    // Runs act; each modal window that opens meanwhile is shown to answer (default: closed) and its
+    // text recorded. A message box's text is its message.
+    public static List<string> Run(Action act, Func<Form, bool> answer = null)
+    {
+        List<string> seen = new List<string>();
+        HashSet<Form> known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        Timer timer = new Timer();
+        timer.Interval = 150;
+        timer.Tick += delegate
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (known.Contains(f) || !f.Visible)
+                    continue;
+                known.Add(f);
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                seen.Add(text != null ? (string)text.GetValue(f) : f.Text);
+                if (answer == null || !answer(f))
+                    f.Close();
+            }
+        };
+        timer.Start();
+        try { act(); }
+        finally { timer.Stop(); timer.Dispose(); }
+        return seen;
+    }
+
+    public static void Click(object form, string button)
+    {
+        Field<Button>(form, button).PerformClick();
+    }
+
+    // Runs a program's Main with args; check sees its first window, then that window is closed.
+    public static void Start(Type program, string[] args, Action<Form> check)
+    {
+        Exception failure = null;
+        Run(() => program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(null, program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetParameters().Length == 0 ? null : new object[] { args }),
+            f =>
+            {
+                try { check(f); } catch (Exception e) { failure = e; }
+                return false;
+            });
+        if (failure != null)
+            throw failure;
+    }
+}
