@@ -16,8 +16,8 @@ static class Ui
         return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
     }
 
-    // Runs act; each modal window that opens meanwhile is shown to answer (default: closed) and its
-    // text recorded. A message box's text is its message.
+    // Runs act; each window that opens meanwhile has its text recorded (a message box's text is its
+    // message) and is shown to answer; a dialog that answer leaves open is closed.
     public static List<string> Run(Action act, Func<Form, bool> answer = null)
     {
         List<string> seen = new List<string>();
@@ -33,7 +33,7 @@ static class Ui
                 known.Add(f);
                 FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                 seen.Add(text != null ? (string)text.GetValue(f) : f.Text);
-                if (answer == null || !answer(f))
+                if ((answer == null || !answer(f)) && f.Modal)
                     f.Close();
             }
         };
@@ -41,6 +41,31 @@ static class Ui
         try { act(); }
         finally { timer.Stop(); timer.Dispose(); }
         return seen;
+    }
+
+    static IEnumerable<Control> All(Control parent)
+    {
+        foreach (Control c in parent.Controls)
+        {
+            yield return c;
+            foreach (Control inner in All(c))
+                yield return inner;
+        }
+    }
+
+    // Answers Mono's open or save file dialog with path.
+    public static Func<Form, bool> FileName(string path)
+    {
+        return f =>
+        {
+            ComboBox name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+            Button accept = All(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open");
+            if (name == null || accept == null)
+                return false;
+            name.Text = path;
+            accept.PerformClick();
+            return true;
+        };
     }
 
     public static void Click(object form, string button)
@@ -57,7 +82,8 @@ static class Ui
             f =>
             {
                 try { check(f); } catch (Exception e) { failure = e; }
-                return false;
+                f.Close();
+                return true;
             });
         if (failure != null)
             throw failure;

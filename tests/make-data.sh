@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Makes the tests' certificates in folder $1: the test authority JalleLin (its CRL served on
 # 127.0.0.1:$2), signers with keys as PKCS#12 in the encryption Mono reads, an expired and a revoked
-# signer, a recipient that is never installed, a TSA certificate and one without a CRL point.
+# signer, a recipient that is never installed, a TSA certificate, one without a CRL point and one
+# of another issuer.
 set -eu
 out=$1; port=$2
 rm -rf "$out"; mkdir -p "$out"; cd "$out"
@@ -48,6 +49,8 @@ make revoked "/CN=Dan Revocat" user
 make stranger "/CN=Nimeni Instalat" user
 make nocrl "/CN=Fara CRL" nocrl
 make tsa "/CN=TSA Test" tsa
+openssl req -x509 -newkey rsa:2048 -nodes -keyout other.key -out other.crt -subj "/CN=Alt Emitent" -days 365 2>/dev/null
+openssl pkcs12 -export -in other.crt -inkey other.key -out other.pfx -passout pass:test -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1
 openssl ca -batch -config ca.cnf -cert ca.crt -keyfile ca.key -revoke revoked.crt 2>/dev/null
 openssl ca -batch -config ca.cnf -cert ca.crt -keyfile ca.key -gencrl -out ca.crl.pem 2>/dev/null
 openssl crl -in ca.crl.pem -outform DER -out ca.crl

@@ -8,6 +8,7 @@ if ! dpkg -s $packages >/dev/null 2>&1; then
   apt-get update -q
   DEBIAN_FRONTEND=noninteractive apt-get install -y -q $packages
 fi
+export XDG_CONFIG_HOME="$(mktemp -d)"
 dotnet build -c Release Security.sln
 export MONO_IOMAP=all
 cd tests/bin/Release/net48
