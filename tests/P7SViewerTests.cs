@@ -26,6 +26,8 @@ public class P7SViewerTests
             Assert.Equal(30, Ui.Field<ImageList>(form, "imageList").Images.Count);
             Assert.NotNull(form.Icon);
             opened = true;
+            Ui.Click(form, "buttonQuit");
+            Assert.False(form.Visible);
         });
         Assert.True(opened);
     }

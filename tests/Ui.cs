@@ -82,7 +82,8 @@ static class Ui
             f =>
             {
                 try { check(f); } catch (Exception e) { failure = e; }
-                f.Close();
+                if (!f.IsDisposed)
+                    f.Close();
                 return true;
             });
         if (failure != null)

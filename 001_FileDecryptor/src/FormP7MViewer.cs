@@ -34,11 +34,13 @@ namespace FileDecryptor
 		public FormP7MViewer()
 		{
 			InitializeComponent();
+			SetLanguage();
 		}
 
 		public FormP7MViewer(string sourceFile)
 		{
 			InitializeComponent();
+			SetLanguage();
 			this.inputBox.Text = sourceFile;
 			this.Show();
 			ShowEncryptedFile(sourceFile);
@@ -291,7 +293,7 @@ namespace FileDecryptor
 				EnvelopedCms envelopedCms = new EnvelopedCms();
 				// Decode the message.
 				envelopedCms.Decode(System.IO.File.ReadAllBytes(fileName));
-				envelopedCms.Decrypt(envelopedCms.RecipientInfos[0]);
+				envelopedCms.Decrypt(envelopedCms.RecipientInfos[0], new X509Certificate2Collection(this.decryptionCert));
 				return envelopedCms.ContentInfo.Content;
 			}
 			catch (Exception excp)
