@@ -754,6 +754,7 @@ namespace PDFTrustSigner
         private GroupBox groupBoxPath;
         private Label labelDigitallySign;
         private Button buttonOpenSignedDocument;
+        private Button buttonSign;
         private ToolStripStatusLabel toolStripStatusLabel;
         private ToolStripProgressBar toolStripProgressBarSign;
         private ComboBox comboBoxTimestampingServer;

@@ -181,7 +181,7 @@ namespace PDFTrustSigner
             }
             else // if SHA2 -> use SigningCertificateV2 version to store ID
             {
-                EssCertIDv2 essCertId = new EssCertIDv2(new AlgorithmIdentifier(hashAlgorithmOid.Value), hashValue);
+                EssCertIDv2 essCertId = new EssCertIDv2(new AlgorithmIdentifier(new DerObjectIdentifier(hashAlgorithmOid.Value)), hashValue);
                 SigningCertificateV2 encodedEssCertV2 = new SigningCertificateV2(new EssCertIDv2[] { essCertId });
                 return new AsnEncodedData(
                     new Oid(PkcsObjectIdentifiers.IdAASigningCertificateV2.Id),
@@ -286,14 +286,14 @@ namespace PDFTrustSigner
                 byte[] tsaToken = tsaResponse;
 
                 CmsSignedData cmsSignedData = new CmsSignedData(msgSignature);
-                SignerInformation signerInformation = (SignerInformation)((ArrayList)cmsSignedData.GetSignerInfos().GetSigners())[0];
-                Hashtable unsignedAtrributes = new Hashtable();
+                SignerInformation signerInformation = cmsSignedData.GetSignerInfos().GetSigners()[0];
+                System.Collections.Generic.Dictionary<DerObjectIdentifier, object> unsignedAtrributes = new System.Collections.Generic.Dictionary<DerObjectIdentifier, object>();
                 DerSet derSetTST = new DerSet(new Asn1InputStream(tsaToken).ReadObject());
                 Org.BouncyCastle.Asn1.Cms.Attribute attributeTimeStampToken = new Org.BouncyCastle.Asn1.Cms.Attribute(new DerObjectIdentifier(FormPDFSigner.ID_TIME_STAMP_TOKEN), derSetTST);
-                unsignedAtrributes.Add(FormPDFSigner.ID_TIME_STAMP_TOKEN, attributeTimeStampToken);
+                unsignedAtrributes.Add(attributeTimeStampToken.AttrType, attributeTimeStampToken);
 
-                AttributeTable attributeTable = new AttributeTable(unsignedAtrributes);
-                ArrayList signers = new ArrayList();
+                Org.BouncyCastle.Asn1.Cms.AttributeTable attributeTable = new Org.BouncyCastle.Asn1.Cms.AttributeTable(unsignedAtrributes);
+                System.Collections.Generic.List<SignerInformation> signers = new System.Collections.Generic.List<SignerInformation>();
                 signers.Add(SignerInformation.ReplaceUnsignedAttributes(signerInformation, attributeTable));
                 SignerInformationStore newSignerStore = new SignerInformationStore(signers);
 
@@ -519,7 +519,7 @@ namespace PDFTrustSigner
 
 
                     signatureAppearance.SignDate = DateTime.Now;
-                    signatureAppearance.SetCrypto(null, x509Certificate, null, PdfSignatureAppearance.WINCER_SIGNED);
+                    signatureAppearance.SetCrypto(null, x509Certificate, null, PdfSignatureAppearance.WincerSigned);
                     //Set transaction information
                     try
                     {
@@ -572,7 +572,7 @@ namespace PDFTrustSigner
                     }
 
                     signatureAppearance.Acro6Layers = true;
-                    PdfSignature dic = new PdfSignature(PdfName.ADOBE_PPKLITE, PdfName.ADBE_PKCS7_DETACHED);
+                    PdfSignature dic = new PdfSignature(PdfName.AdobePpklite, PdfName.AdbePkcs7Detached);
                     dic.Date = new PdfDate(signatureAppearance.SignDate);
                     dic.Name = card.GetNameInfo(X509NameType.SimpleName, false);
                     if (signatureAppearance.Reason != null)
@@ -586,8 +586,8 @@ namespace PDFTrustSigner
                     signatureAppearance.CryptoDictionary = dic;
 
                     int contentEstimated = 20480;
-                    Hashtable hashtable = new Hashtable();
-                    hashtable[PdfName.CONTENTS] = contentEstimated * 2 + 2;
+                    System.util.NullValueDictionary<PdfName, int> hashtable = new System.util.NullValueDictionary<PdfName, int>();
+                    hashtable[PdfName.Contents] = contentEstimated * 2 + 2;
                     signatureAppearance.PreClose(hashtable, pdfReader.NumberOfPages);
 
 
@@ -644,7 +644,7 @@ namespace PDFTrustSigner
 
                     Array.Copy(x509CertificateBytes, 0, paddedSignature, 0, x509CertificateBytes.Length);
 
-                    pdfDictionary.Put(PdfName.CONTENTS, new PdfString(paddedSignature).SetHexWriting(true));
+                    pdfDictionary.Put(PdfName.Contents, new PdfString(paddedSignature).SetHexWriting(true));
                     signatureAppearance.Close(pdfDictionary);
 
                     try
@@ -1148,7 +1148,6 @@ namespace PDFTrustSigner
             try
             {
                 SaveConfigurationFile();
-                Application.Exit();
             }
             catch (System.Exception ex)
             {
