@@ -46,7 +46,7 @@ static class Data
 
     static void Serve(int port, string arguments)
     {
-        servers.Add(Process.Start(new ProcessStartInfo("python3", arguments) { WorkingDirectory = Dir, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }));
+        servers.Add(Process.Start(new ProcessStartInfo("bash", "-c \"exec python3 " + arguments + " >>servers.log 2>&1\"") { WorkingDirectory = Dir, UseShellExecute = false }));
         for (int i = 0; i < 100; i++)
         {
             try { new TcpClient("127.0.0.1", port).Close(); return; }
