@@ -22,9 +22,8 @@ public class P7SSignerTests
         string source = Path.Combine(Data.Dir, "pornire.txt");
         File.WriteAllText(source, "de semnat");
         File.Delete(source + ".p7s");
-        Type program = typeof(PKCS7Sign).Assembly.GetType("P7SSigner.Program");
-        var seen = Ui.Run(() => program.GetMethod("Main", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
-            .Invoke(null, new object[] { new[] { source, "http://127.0.0.1:" + Data.TsaPort + "/tsa" } }), f =>
+        System.Reflection.MethodInfo main = typeof(PKCS7Sign).Assembly.GetType("P7SSigner.Program").GetMethod("Main", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+        var seen = Ui.Run(() => main.Invoke(null, new object[] { new[] { source, "http://127.0.0.1:" + Data.TsaPort + "/tsa" } }), f =>
             {
                 if (f is CertificateSelection)
                 {
@@ -40,8 +39,7 @@ public class P7SSignerTests
         Assert.Equal("Ion Popescu", signature.SignatureCertificate.GetNameInfo(System.Security.Cryptography.X509Certificates.X509NameType.SimpleName, false));
         Assert.True(signature.Timestamping.IsTimeStamped);
 
-        seen = Ui.Run(() => program.GetMethod("Main", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
-            .Invoke(null, new object[] { new[] { source } }), f => f is CertificateSelection ? false : Ui.FileName(source + ".p7s")(f));
+        seen = Ui.Run(() => main.Invoke(null, new object[] { new[] { source } }), f => f is CertificateSelection ? false : Ui.FileName(source + ".p7s")(f));
         Assert.DoesNotContain("Documentul a fost semnat cu succes.", seen);
     }
 

@@ -13,6 +13,8 @@ using Xunit;
 
 public class PDFTrustSignerTests
 {
+    static readonly Type program = typeof(FormPDFSigner).Assembly.GetType("PDFTrustSigner.Program");
+
     static string Pdf(string name, int pages, bool encrypted = false)
     {
         string path = Path.Combine(Data.Dir, name);
@@ -71,7 +73,7 @@ public class PDFTrustSignerTests
         Assert.True(Directory.Exists(Data.Dir));
         string settings = Path.Combine(Application.UserAppDataPath, "settings.xml");
         File.Delete(settings);
-        Ui.Start(typeof(FormPDFSigner).Assembly.GetType("PDFTrustSigner.Program"), null, f =>
+        Ui.Start(program, null, f =>
         {
             Assert.True(File.Exists(settings));
             Ui.Field<ComboBox>(f, "reasonText").Text = "Aprob acest document";
@@ -79,7 +81,7 @@ public class PDFTrustSignerTests
             Ui.Field<ComboBox>(f, "comboBoxBasicSignaturePosition").SelectedIndex = 4;
         });
         Assert.DoesNotContain("parola secreta", File.ReadAllText(settings));
-        Ui.Start(typeof(FormPDFSigner).Assembly.GetType("PDFTrustSigner.Program"), null, f =>
+        Ui.Start(program, null, f =>
         {
             Assert.Equal("Aprob acest document", Ui.Field<ComboBox>(f, "reasonText").Text);
             Assert.Equal("parola secreta", Ui.Field<TextBox>(f, "textBoxPassword").Text);

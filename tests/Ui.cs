@@ -77,8 +77,8 @@ static class Ui
     public static void Start(Type program, string[] args, Action<Form> check)
     {
         Exception failure = null;
-        Run(() => program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
-                .Invoke(null, program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetParameters().Length == 0 ? null : new object[] { args }),
+        MethodInfo main = program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+        Run(() => main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { args }),
             f =>
             {
                 try { check(f); } catch (Exception e) { failure = e; }
