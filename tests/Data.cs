@@ -25,6 +25,12 @@ static class Data
         {
             Run("certmgr", "-importKey -c -p test My " + name + ".pfx");
             Run("certmgr", "-add -c My " + name + ".crt");
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadOnly);
+            X509Certificate2Collection found = store.Certificates.Find(X509FindType.FindByThumbprint, Cert(name).Thumbprint, false);
+            store.Close();
+            if (found.Count == 0 || !found[0].HasPrivateKey)
+                throw new Exception(name + " came back from the store without its key");
         }
         Serve(CrlPort, "-m http.server " + CrlPort + " --bind 127.0.0.1");
         Serve(TsaPort, Root + "/stubs/tsa.py " + TsaPort + " tsa.crt tsa.key");

@@ -35,9 +35,17 @@ basicConstraints = CA:false
 keyUsage = digitalSignature, nonRepudiation
 extendedKeyUsage = critical, timeStamping
 CNF
-openssl req -x509 -newkey rsa:2048 -nodes -keyout ca.key -out ca.crt -subj "/CN=JalleLin" -days 3650 2>/dev/null
+# A key again until its private exponent is as long as its modulus: Mono's store does not join a
+# shorter one to its certificate.
+key() {
+  until openssl genrsa -out $1 2048 2>/dev/null && openssl rsa -in $1 -text -noout | awk '/^[a-zA-Z]/ { s = $1; next }
+    { gsub(/[ :]/, ""); h[s] = h[s] $0 } END { m = h["modulus:"]; d = h["privateExponent:"]; sub(/^00/, "", m); sub(/^00/, "", d); exit length(m) != length(d) }'; do :; done
+}
+key ca.key
+openssl req -x509 -new -key ca.key -out ca.crt -subj "/CN=JalleLin" -days 3650 2>/dev/null
 make() { # name subject extensions [start end]
-  openssl req -newkey rsa:2048 -nodes -keyout $1.key -out $1.csr -subj "$2" 2>/dev/null
+  key $1.key
+  openssl req -new -key $1.key -out $1.csr -subj "$2" 2>/dev/null
   if [ $# -gt 3 ]; then dates="-startdate $4 -enddate $5"; else dates="-days 365"; fi
   openssl ca -batch -config ca.cnf -cert ca.crt -keyfile ca.key -extensions $3 $dates -in $1.csr -out $1.crt -notext 2>/dev/null
   openssl pkcs12 -export -in $1.crt -inkey $1.key -out $1.pfx -passout pass:test -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1
@@ -49,7 +57,8 @@ make revoked "/CN=Dan Revocat" user
 make stranger "/CN=Nimeni Instalat" user
 make nocrl "/CN=Fara CRL" nocrl
 make tsa "/CN=TSA Test" tsa
-openssl req -x509 -newkey rsa:2048 -nodes -keyout other.key -out other.crt -subj "/CN=Alt Emitent" -days 365 2>/dev/null
+key other.key
+openssl req -x509 -new -key other.key -out other.crt -subj "/CN=Alt Emitent" -days 365 2>/dev/null
 openssl pkcs12 -export -in other.crt -inkey other.key -out other.pfx -passout pass:test -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1
 openssl ca -batch -config ca.cnf -cert ca.crt -keyfile ca.key -revoke revoked.crt 2>/dev/null
 openssl ca -batch -config ca.cnf -cert ca.crt -keyfile ca.key -gencrl -out ca.crl.pem 2>/dev/null
