@@ -35,11 +35,13 @@ basicConstraints = CA:false
 keyUsage = digitalSignature, nonRepudiation
 extendedKeyUsage = critical, timeStamping
 CNF
-# A key again until its private exponent is as long as its modulus: Mono's store does not join a
-# shorter one to its certificate.
+# A key again until its private exponent is as long as its modulus and each prime, CRT exponent
+# and coefficient half as long: Mono's store does not join a key with a shorter one to its
+# certificate.
 key() {
   until openssl genrsa -out $1 2048 2>/dev/null && openssl rsa -in $1 -text -noout | awk '/^[a-zA-Z]/ { s = $1; next }
-    { gsub(/[ :]/, ""); h[s] = h[s] $0 } END { m = h["modulus:"]; d = h["privateExponent:"]; sub(/^00/, "", m); sub(/^00/, "", d); exit length(m) != length(d) }'; do :; done
+    { gsub(/[ :]/, ""); h[s] = h[s] $0 } END { m = h["modulus:"]; sub(/^00/, "", m); for (s in h) { v = h[s]; sub(/^00/, "", v)
+    if (s != "modulus:" && length(v) != (s == "privateExponent:" ? length(m) : length(m) / 2)) exit 1 } }'; do :; done
 }
 key ca.key
 openssl req -x509 -new -key ca.key -out ca.crt -subj "/CN=JalleLin" -days 3650 2>/dev/null
