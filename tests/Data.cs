@@ -8,8 +8,8 @@ using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 
-// The tests' input, made once a run by make-data.sh: the test authority JalleLin and its signers,
-// installed with their keys in the current user's Mono store; its CRL served on 127.0.0.1, and the
+// The tests' input, made once a run by make-data.sh: the test authority JalleLin, trusted, and its
+// signers, installed with their keys in the current user's Mono store; its CRL served on 127.0.0.1, and the
 // TSA stand-in on 127.0.0.1, open and with Basic credentials.
 static class Data
 {
@@ -21,6 +21,7 @@ static class Data
     static Data()
     {
         Run("bash", Root + "/tests/make-data.sh " + Dir + " " + CrlPort);
+        Run("certmgr", "-add -c Trust ca.crt");
         foreach (string name in new[] { "signer", "second", "expired", "revoked", "nocrl", "other" })
         {
             Run("certmgr", "-importKey -c -p test My " + name + ".pfx");

@@ -57,7 +57,7 @@ public class P7SViewerTests
             Assert.Equal("JalleLin", Row(form, "Emis de"));
             Assert.Equal("Firma Test SRL", Row(form, "Nume companie"));
             Assert.Equal("contract.pdf", Row(form, "Nume document"));
-            Assert.Equal(new DateTime(2026, 3, 4, 5, 6, 7).Add(TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now)).ToString(), Row(form, "Momentul semnarii"));
+            Assert.Equal(TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2026, 3, 4, 5, 6, 7), TimeZoneInfo.Local).ToString(), Row(form, "Momentul semnarii"));
             Assert.Equal("Semnatura este nemodificata", Row(form, "Integritate semnatura electronica"));
 
             signers.SelectedIndex = 1;
@@ -119,7 +119,17 @@ public class P7SViewerTests
             Assert.Equal(new[] { "Informatii marca temporala" }, seen);
             Assert.Equal("1.2.3.4.5", policy);
             Assert.Matches("^[0-9]+$", nonce);
+
+            string invalid = Path.Combine(Data.Dir, "invalid.p7s");
+            File.WriteAllText(invalid, "nu este semnat");
+            Ui.Run(() => Ui.Click(form, "buttonSelectSource"), Ui.FileName(invalid));
+            Assert.False(Ui.Field<Button>(form, "buttonTimeStampInformation").Enabled);
         }
+
+        // A stamp of the other half of the year than today: shown with the offset of its own date.
+        DateTime stamp = new DateTime(2026, TimeZoneInfo.Local.IsDaylightSavingTime(DateTime.Now) ? 1 : 7, 1, 10, 0, 0, DateTimeKind.Utc);
+        using (TimeStamp dialog = new TimeStamp(new TSAInfo { SignatureTime = stamp }))
+            Assert.Equal(TimeZoneInfo.ConvertTimeFromUtc(stamp, TimeZoneInfo.Local).ToString(), Row(dialog, "Data emiterii marcii"));
     }
 
     [Fact]
@@ -148,6 +158,17 @@ public class P7SViewerTests
                 Assert.StartsWith(expected.Item2, Assert.Single(seen));
             }
         }
+
+        // A list whose next update has passed, from before the revocation, no longer answers.
+        string served = Path.Combine(Data.Dir, "ca.crl");
+        File.Copy(served, served + ".current", true);
+        File.Copy(Path.Combine(Data.Dir, "old.crl"), served, true);
+        try
+        {
+            using (FormP7SViewer form = new FormP7SViewer(Data.Signed("crl.p7s", "continut", null, "revoked")))
+                Assert.Equal("Certificatul nu poate fi verificat: Eroare la procesarea fisierului CRL: CRL-ul a expirat.", Assert.Single(Ui.Run(() => Ui.Click(form, "buttonCheckCert"))));
+        }
+        finally { File.Copy(served + ".current", served, true); }
     }
 
     [Fact]

@@ -2,7 +2,7 @@
 # Makes the tests' certificates in folder $1: the test authority JalleLin (its CRL served on
 # 127.0.0.1:$2), signers with keys as PKCS#12 in the encryption Mono reads, an expired and a revoked
 # signer, a recipient that is never installed, a TSA certificate, one without a CRL point and one
-# of another issuer.
+# of another issuer; old.crl, a list that expired before the revocation.
 set -eu
 out=$1; port=$2
 rm -rf "$out"; mkdir -p "$out"; cd "$out"
@@ -62,6 +62,8 @@ make tsa "/CN=TSA Test" tsa
 key other.key
 openssl req -x509 -new -key other.key -out other.crt -subj "/CN=Alt Emitent" -days 365 2>/dev/null
 openssl pkcs12 -export -in other.crt -inkey other.key -out other.pfx -passout pass:test -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1
+openssl ca -batch -config ca.cnf -cert ca.crt -keyfile ca.key -gencrl -crl_lastupdate 20250101000000Z -crl_nextupdate 20250201000000Z -out old.crl.pem 2>/dev/null
+openssl crl -in old.crl.pem -outform DER -out old.crl
 openssl ca -batch -config ca.cnf -cert ca.crt -keyfile ca.key -revoke revoked.crt 2>/dev/null
 openssl ca -batch -config ca.cnf -cert ca.crt -keyfile ca.key -gencrl -out ca.crl.pem 2>/dev/null
 openssl crl -in ca.crl.pem -outform DER -out ca.crl

@@ -3,12 +3,14 @@
 # under Mono and Xvfb. Exits non-zero when a test fails.
 set -eu
 cd "$(dirname "$0")/.."
-packages="mono-complete xvfb xauth libgdiplus openssl poppler-utils"
+packages="mono-complete xvfb xauth libgdiplus openssl poppler-utils tzdata"
 if ! dpkg -s $packages >/dev/null 2>&1; then
   apt-get update -q
   DEBIAN_FRONTEND=noninteractive apt-get install -y -q $packages
 fi
 export XDG_CONFIG_HOME="$(mktemp -d)"
+# The programs' users are in Romania, whose offset changes with summer time.
+export TZ=Europe/Bucharest
 dotnet build -c Release Security.sln
 export MONO_IOMAP=all
 cd tests/bin/Release/net48

@@ -129,7 +129,7 @@ namespace P7SViewer
             }
         }
 
-        private static bool IsRevoked(string crlUrl, Org.BouncyCastle.X509.X509Certificate revokedCert)
+        private static bool IsRevoked(string crlUrl, Org.BouncyCastle.X509.X509Certificate revokedCert, Org.BouncyCastle.X509.X509Certificate issuerCert)
         {
             try
             {
@@ -138,6 +138,10 @@ namespace P7SViewer
                 Asn1Sequence asnSeqCrl = Asn1Sequence.GetInstance(obj);
                 CertificateList certificate = CertificateList.GetInstance(asnSeqCrl);
                 X509Crl crlFileStream = new X509Crl(certificate);
+                // The list counts only when its issuer signed it and it is still current.
+                crlFileStream.Verify(issuerCert.GetPublicKey());
+                if (crlFileStream.NextUpdate != null && crlFileStream.NextUpdate.Value < DateTime.UtcNow)
+                    throw new Exception("CRL-ul a expirat.");
                 crlFileStream.GetRevokedCertificates();
                 if (crlFileStream.IsRevoked(revokedCert))
                     return true;
@@ -165,7 +169,12 @@ namespace P7SViewer
                     }
                     else
                     {
-                        return FormP7SViewer.IsRevoked(crlUrl, certificateParser.ReadCertificate(certificate.RawData));
+                        X509Chain chain = new X509Chain();
+                        chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+                        chain.Build(certificate);
+                        if (chain.ChainElements.Count < 2)
+                            throw new Exception("Certificatul emitentului nu poate fi gasit.");
+                        return FormP7SViewer.IsRevoked(crlUrl, certificateParser.ReadCertificate(certificate.RawData), certificateParser.ReadCertificate(chain.ChainElements[1].Certificate.RawData));
                     }
                 }
                 catch
@@ -231,6 +240,7 @@ namespace P7SViewer
             buttonSaveUnsignedFile.Enabled = enabled;
             buttonShowCertificate.Enabled = enabled;
             buttonCheckCert.Enabled = enabled;
+            buttonTimeStampInformation.Enabled = enabled;
             comboBoxSigners.Enabled = enabled;
 
         }
@@ -410,13 +420,13 @@ namespace P7SViewer
                         {
                             item = listViewSignedFileProperties.Items.Add("Momentul semnarii");
                             item.ImageIndex = 25;
-                            item.SubItems.Add(signer.SignatureTime.Add(System.TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now)).ToString());
+                            item.SubItems.Add(signer.SignatureTime.ToLocalTime().ToString());
                         }
                         else
                         {
                             item = listViewSignedFileProperties.Items.Add("Momentul semnarii (TSA)");
                             item.ImageIndex = 25;
-                            item.SubItems.Add(signer.Timestamping.SignatureTime.Add(System.TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now)).ToString());
+                            item.SubItems.Add(signer.Timestamping.SignatureTime.ToLocalTime().ToString());
                         }
                     }
                     else

@@ -66,12 +66,12 @@ namespace P7SViewer
             // Timestamp time
             try
             {
-                // The offset in force now is added, not the offset at the stamp's date. For
-                // example, a 10:00 GenTime with a current +03:00 offset shows 13:00.
+                // The offset in force at the stamp's date is added. For example, a 10:00 GenTime
+                // in July shows 13:00 in Bucharest (+03:00), whatever the offset today.
                 item = listViewSignedFileProperties.Items.Add(@"Data emiterii marcii");
 
                 // translate GP time to local time
-                item.SubItems.Add(tsi.SignatureTime.Add(System.TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now)).ToString());
+                item.SubItems.Add(tsi.SignatureTime.ToLocalTime().ToString());
 
                 item.ImageIndex = 25;
             }
