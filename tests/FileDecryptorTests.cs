@@ -14,11 +14,12 @@ public class FileDecryptorTests
 
     // A .p7e file of this run's folder: content encrypted for the recipient, with the unprotected
     // attributes that the viewer reads.
-    static string Encrypted(string fileName, string content, string recipient)
+    static string Encrypted(string fileName, string content, string recipient, string documentName = "raport.txt")
     {
         X509Certificate2 certificate = new X509Certificate2(Path.Combine(Data.Dir, recipient + ".crt"));
         EnvelopedCms envelopedCms = new EnvelopedCms(new ContentInfo(System.Text.Encoding.UTF8.GetBytes(content)));
-        envelopedCms.UnprotectedAttributes.Add(new CryptographicAttributeObject(new Oid("1.3.6.1.4.1.311.88.2.1"), new AsnEncodedDataCollection(new Pkcs9DocumentName("raport.txt"))));
+        if (documentName != null)
+            envelopedCms.UnprotectedAttributes.Add(new CryptographicAttributeObject(new Oid("1.3.6.1.4.1.311.88.2.1"), new AsnEncodedDataCollection(new Pkcs9DocumentName(documentName))));
         envelopedCms.UnprotectedAttributes.Add(new CryptographicAttributeObject(new Oid("1.2.840.113549.1.9.5"), new AsnEncodedDataCollection(new Pkcs9SigningTime(new DateTime(2026, 5, 6, 7, 8, 9, DateTimeKind.Utc)))));
         envelopedCms.UnprotectedAttributes.Add(new CryptographicAttributeObject(new Oid("1.3.6.1.4.1.311.88.2.2"), new AsnEncodedDataCollection(new Pkcs9DocumentDescription(certificate.RawData))));
         envelopedCms.Encrypt(new CmsRecipient(certificate));
@@ -44,7 +45,7 @@ public class FileDecryptorTests
             recipient = Ui.Field<Label>(f, "textBoxRecipient").Text;
         });
         Assert.Equal("Ion Popescu", recipient);
-        Assert.Equal(new[] { "Emis de=JalleLin", "Emis pentru=Ion Popescu", "Data criptatii=" + new DateTime(2026, 5, 6, 7, 8, 9).Add(TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now)),
+        Assert.Equal(new[] { "Emis de=JalleLin", "Emis pentru=Ion Popescu", "Data criptatii=" + TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2026, 5, 6, 7, 8, 9), TimeZoneInfo.Local),
             "Nume document=raport.txt", "Poate fi decriptat=Poate fi decriptat" }, rows.Where(r => !r.StartsWith("Algoritm")));
 
         string title = null;
@@ -103,5 +104,27 @@ public class FileDecryptorTests
             Assert.Equal("continut secret", File.ReadAllText(chosen));
             Assert.Contains("Fisierul a fost salvat.", seen);
         }
+
+        using (FormP7MViewer form = new FormP7MViewer(Encrypted("program.p7e", "MZ", "signer", "raport.exe")))
+        {
+            File.Delete(Path.Combine(Path.GetTempPath(), "raport.exe"));
+            Assert.Contains("Documentul este un fisier executabil si nu este deschis. Folositi Salveaza pentru a-l pastra.", Ui.Run(() => Ui.Click(form, "buttonOpenUnsignedFile")));
+            Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "raport.exe")));
+        }
+    }
+
+    [Fact]
+    public void WithoutADocumentNameTheFileNameStandsIn()
+    {
+        using (FormP7MViewer form = new FormP7MViewer(Encrypted("anexa.txt.p7e", "anexa", "signer", null)))
+        {
+            Assert.Contains("Nume document=anexa.txt", Rows(form));
+            string temp = Path.Combine(Path.GetTempPath(), "anexa.txt");
+            File.Delete(temp);
+            Ui.Run(() => Ui.Click(form, "buttonOpenUnsignedFile"));
+            Assert.Equal("anexa", File.ReadAllText(temp));
+        }
+        using (FormP7MViewer form = new FormP7MViewer(Encrypted("anexa.p7e", "anexa", "signer", null)))
+            Assert.False(Ui.Field<Button>(form, "buttonOpenUnsignedFile").Enabled);
     }
 }

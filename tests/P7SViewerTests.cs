@@ -187,6 +187,12 @@ public class P7SViewerTests
             Assert.Equal("continut deschis", File.ReadAllText(chosen));
             Assert.Contains("Documentul a fost salvat cu succes.", seen);
         }
+        using (FormP7SViewer form = new FormP7SViewer(Data.Signed("program.p7s", "MZ", "program.exe", "signer")))
+        {
+            File.Delete(Path.Combine(Path.GetTempPath(), "program.exe"));
+            Assert.Single(Ui.Run(() => Ui.Click(form, "buttonOpenUnsignedFile")), "Eroare la deschiderea documentului original: Documentul este un fisier executabil si nu este deschis. Folositi Salveaza pentru a-l pastra.");
+            Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "program.exe")));
+        }
     }
 
     [Fact]

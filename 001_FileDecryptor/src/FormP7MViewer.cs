@@ -138,7 +138,7 @@ namespace FileDecryptor
 						{
 							Pkcs9SigningTime signedFileSigningTime = new Pkcs9SigningTime(unprotectedAttribute.Values[0].RawData);
 							DateTime utcSigningTime = signedFileSigningTime.SigningTime;
-							TimeSpan timeToAdd = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now);
+							TimeSpan timeToAdd = TimeZoneInfo.Local.GetUtcOffset(utcSigningTime);
 							utcSigningTime += timeToAdd;
 							item.SubItems.Add(utcSigningTime.ToString());
 							break;
@@ -172,6 +172,9 @@ namespace FileDecryptor
 							break;
 						}
 					}
+					// No document name among the attributes: the file's own name stands in below.
+					if (item.SubItems.Count < 2)
+						throw new CryptographicException();
 				}
 				catch
 				{
@@ -345,6 +348,9 @@ namespace FileDecryptor
 			try
 			{
 				string fileName = Path.GetTempPath() + Path.GetFileName(listViewSignedFileProperties.Items[4].SubItems[1].Text);
+				// The sender names the document: a program is not handed to the shell.
+				if (StringEN.executableExtensions.Contains(" " + Path.GetExtension(fileName.TrimEnd('.', ' ')).ToLower() + " "))
+					throw new Exception(StringEN.executableNotOpened);
 				File.WriteAllBytes(fileName, DecryptFile(this.inputBox.Text));
 				System.Diagnostics.Process.Start(fileName);
 			}

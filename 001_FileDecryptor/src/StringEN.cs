@@ -38,6 +38,11 @@ namespace FileDecryptor
         internal static string MessageBoxInformation = "Informatii";
         internal static string MessageBoxSaveP7SUnsignedFile = "Fisierul a fost salvat.";
         internal static string InformationUnknown = "Informati necunoscuta";
+        internal static string executableNotOpened = "Documentul este un fisier executabil si nu este deschis. Folositi Salveaza pentru a-l pastra.";
+        /// <summary>
+        /// Extensions of the files that the shell runs rather than opens, each between spaces.
+        /// </summary>
+        internal static string executableExtensions = " .exe .com .scr .pif .bat .cmd .cpl .msi .msc .hta .js .jse .vbs .vbe .wsf .wsh .ps1 .lnk .reg .jar ";
 
         internal static string openP7SEncryptedFileTitle = "Selectati fisierul criptat";
         internal static string saveP7SUnsignedFileTitle = "Salveaza";

@@ -578,6 +578,9 @@ namespace P7SViewer
                     attemptedName = StringEN.SignerStatusInformationUnknown;
                 }
                 string destinationPath = Path.GetTempPath() + attemptedName;
+                // The signer names the document: a program is not handed to the shell.
+                if (StringEN.executableExtensions.Contains(" " + Path.GetExtension(attemptedName.TrimEnd('.', ' ')).ToLower() + " "))
+                    throw new Exception(StringEN.executableNotOpened);
 
                 // Open
                 File.WriteAllBytes(destinationPath, pv.GetUnsignedDocument(inputBox.Text));

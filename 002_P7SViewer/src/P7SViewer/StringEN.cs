@@ -62,6 +62,11 @@ namespace P7SViewer
 		internal static string SignerStatusFileIsSignedOK = "Semnatura electronicca valida";
 		internal static string SignerStatusCertificateStatusValid = "Certificatul nu este expirat";
 		internal static string SignerStatusInformationUnknown = "Informatie indisponibila";
+		internal static string executableNotOpened = "Documentul este un fisier executabil si nu este deschis. Folositi Salveaza pentru a-l pastra.";
+		/// <summary>
+		/// Extensions of the files that the shell runs rather than opens, each between spaces.
+		/// </summary>
+		internal static string executableExtensions = " .exe .com .scr .pif .bat .cmd .cpl .msi .msc .hta .js .jse .vbs .vbe .wsf .wsh .ps1 .lnk .reg .jar ";
 		internal static string SignerStatusSignatureIsNotTimestamped = "Semnatura nu este marcata temporal";
 
 	}
