@@ -51,7 +51,7 @@ public class P7SSignerTests
         SignatureInfo plain = new PKCS7Verify(Signer().SignFile(source)).Signatures.Single();
         Assert.True(plain.SignatureIsValid);
         Assert.False(plain.Timestamping.IsTimeStamped);
-        Assert.Equal("1.3.14.3.2.26", plain.HashAlgorithm.Value);
+        Assert.Equal("2.16.840.1.101.3.4.2.1", plain.HashAlgorithm.Value);
 
         PKCS7Sign timestamped = Signer("http://127.0.0.1:" + Data.TsaPort + "/tsa");
         timestamped.TimeStamping.UseNonce = false;
@@ -87,6 +87,14 @@ public class P7SSignerTests
         PKCS7Verify both = new PKCS7Verify(second.SignFile(once, "comun.txt.p7s"));
         Assert.Equal(new[] { "Ion Popescu", "Maria Ionescu" }, both.Signatures.Select(s => s.SignatureCertificate.GetNameInfo(System.Security.Cryptography.X509Certificates.X509NameType.SimpleName, false)).OrderBy(n => n));
         Assert.Equal("comun", System.Text.Encoding.UTF8.GetString(both.GetUnsignedDocument(second.SignFile(once, "x"))));
+
+        byte[] fromText = second.SignFile(System.Text.Encoding.ASCII.GetBytes(Convert.ToBase64String(once)), "comun.txt.p7s");
+        Assert.Equal(2, new PKCS7Verify(fromText).Signatures.Count);
+        Assert.Equal("comun", System.Text.Encoding.UTF8.GetString(both.GetUnsignedDocument(fromText)));
+
+        PKCS7Sign stamped = Signer("http://127.0.0.1:" + Data.TsaPort + "/tsa");
+        PKCS7Verify again = new PKCS7Verify(stamped.SignFile(stamped.SignFile(new byte[] { 5 }, "a"), "a.p7s"));
+        Assert.Equal(2, again.Signatures.Count(s => s.Timestamping.IsTimeStamped && s.SignatureIsValid));
     }
 
     [Fact]

@@ -54,7 +54,7 @@ public class PKCS7Sign
     {
         TimeStamping = new TSAConfiguration();
         signingDate = DateTime.MinValue;
-        HashAlgorithm = DigestAlgorithm.SHA1;
+        HashAlgorithm = DigestAlgorithm.SHA256;
         SmartCardPIN = null;
         useSmartCardPIN = false;
     }
@@ -216,7 +216,7 @@ public class PKCS7Sign
                 }
                 catch
                 {
-                    byte[] decodedMsg = Convert.FromBase64String(Convert.ToBase64String(msg));
+                    byte[] decodedMsg = Convert.FromBase64String(Encoding.ASCII.GetString(msg));
                     signedCms.Decode(decodedMsg);
                 }
             }
@@ -269,8 +269,14 @@ public class PKCS7Sign
 
             foreach (SignerInformation signer in signerInfos.GetSigners())
             {
-                if (signer.SignerID.SerialNumber.ToString() == bcCert.SerialNumber.ToString())
+                // The new signature is the one of this certificate without a timestamp yet; an
+                // earlier one of the same certificate stays as it is.
+                if (signer.SignerID.SerialNumber.ToString() == bcCert.SerialNumber.ToString() && signer.UnsignedAttributes == null)
+                {
+                    if (signerInfo != null)
+                        signers.Add(signerInfo);
                     signerInfo = signer;
+                }
                 else
                     signers.Add(signer);
             }
