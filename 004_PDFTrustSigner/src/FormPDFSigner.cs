@@ -67,7 +67,7 @@ namespace PDFTrustSigner
             {
                 InitializeComponent();
                 SetLanguage();
-                comboBoxBasicSignaturePosition.SelectedIndex = 0; //bottom right
+                comboBoxBasicSignaturePosition.SelectedIndex = 0; //top right
                 comboBoxBasicSignaturePage.SelectedIndex = 0;
                 comboBoxTimestampingServer.SelectedIndex = 0;
                 this.Text += " " + Application.ProductVersion;
@@ -478,32 +478,32 @@ namespace PDFTrustSigner
                     {
                         if (radioButtonBasicSignature.Checked)
                         {
-                            //Bottom Right
+                            //Top Right (PDF's y axis points up)
                             if (location == 0)
                             {
                                 signatureAppearance.SetVisibleSignature(new Rectangle(rectangle.Width - axisXl, rectangle.Height - axisYl, rectangle.Width - border, rectangle.Height - axisY), pageNumber, null);
                             }
-                            //Bottom Maximized
+                            //Top Maximized
                             if (location == 1)
                             {
                                 signatureAppearance.SetVisibleSignature(new Rectangle((rectangle.Width - border) / 2, rectangle.Height - axisYl, (rectangle.Width - axisXl) / 2 + axisXl, rectangle.Height - axisY), pageNumber, null);
                             }
-                            //Bottom Left
+                            //Top Left
                             if (location == 2)
                             {
                                 signatureAppearance.SetVisibleSignature(new Rectangle(border, rectangle.Height - axisYl, axisXl, rectangle.Height - axisY), pageNumber, null);
                             }
-                            //Top Right
+                            //Bottom Right
                             if (location == 3)
                             {
                                 signatureAppearance.SetVisibleSignature(new Rectangle(rectangle.Width - axisXl, axisYl, rectangle.Width - border, axisY), pageNumber, null);
                             }
-                            //Top Maximized
+                            //Bottom Maximized
                             if (location == 4)
                             {
                                 signatureAppearance.SetVisibleSignature(new Rectangle((rectangle.Width - border) / 2, axisYl, (rectangle.Width - axisXl) / 2 + axisXl, axisY), pageNumber, null);
                             }
-                            //Top Left
+                            //Bottom Left
                             if (location == 5)
                             {
                                 signatureAppearance.SetVisibleSignature(new Rectangle(border, axisYl, axisXl, axisY), pageNumber, null);
@@ -662,6 +662,7 @@ namespace PDFTrustSigner
             {
                 try
                 {
+                    pdfReader?.Close();
                     pdfReader = null;
                     fileStream.Close();
                     signatureAppearance = null;
@@ -863,6 +864,7 @@ namespace PDFTrustSigner
                 if (radioButtonSingleDocument.Checked)
                 {
                     //single document
+                    cancelSign = false;
                     buttonOpenSignedDocument.Enabled = false;
                     if (!File.Exists(inputBox.Text))
                     {
@@ -1451,6 +1453,7 @@ namespace PDFTrustSigner
         /// </summary>
         private void LoadConfigurationFile()
         {
+            XmlTextReader xmlTextReader = null;
             try 
             {
                 if (!File.Exists(_CONFIGURATION_FILE_))
@@ -1459,7 +1462,7 @@ namespace PDFTrustSigner
                     SaveConfigurationFile();
                 }
                 //open configuration file
-                XmlTextReader xmlTextReader = new XmlTextReader(_CONFIGURATION_FILE_);
+                xmlTextReader = new XmlTextReader(_CONFIGURATION_FILE_);
                 xmlTextReader.XmlResolver = null;
 
                 xmlTextReader.ReadToDescendant("Position");
@@ -1673,6 +1676,7 @@ namespace PDFTrustSigner
             }
             catch (System.Exception ex)
             {
+                xmlTextReader?.Close();
                 MessageBox.Show(ex.Message, StringEN.MessageBoxError, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
