@@ -9,8 +9,8 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 
 // The tests' input, made once a run by make-data.sh: the test authority JalleLin, trusted, and its
-// signers, installed with their keys in the current user's Mono store; its CRL served on 127.0.0.1, and the
-// TSA stand-in on 127.0.0.1, open and with Basic credentials.
+// signers, installed with their keys in the current user's Mono store; its CRL served on 127.0.0.1,
+// and the TSA stand-in on 127.0.0.1, open and with Basic credentials.
 static class Data
 {
     public const int CrlPort = 18471, TsaPort = 18472, AuthTsaPort = 18473, NoServerPort = 18479;
