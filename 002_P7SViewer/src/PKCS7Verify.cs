@@ -258,8 +258,7 @@ public class PKCS7Verify
                 try
                 {
                     //Create a collection, and then load each certificate found in the signed cms file into this collection.
-                    IX509Store store = X509StoreFactory.Create("Certificate/Collection", new X509CollectionStoreParameters(new ArrayList()));
-                    store = csd.GetCertificates("Collection");  // -- FROM PKCS7 BOUNCY CASTLE
+                    IX509Store store = csd.GetCertificates("Collection");  // -- FROM PKCS7 BOUNCY CASTLE
 
                     // If no certificate matches SignerID, reading Current throws. The rethrow
                     // below then ends processing for this and all later signers.

@@ -39,7 +39,6 @@ namespace P7SViewer
                 {
                     // Temporary variables
                     Org.BouncyCastle.Asn1.X509.X509Extension ext;
-                    Asn1OctetString octerString;
                     Asn1Object asn1Object;
 
                     // Enumerate first in order to have CRLDistributionPoints
@@ -61,7 +60,7 @@ namespace P7SViewer
                                     GeneralName[] genNames = GeneralNames.GetInstance(p.DistributionPointName.Name).GetNames();
                                     for (int j = 0; j < genNames.Length; j++)
                                     {
-                                        if (genNames[j].TagNo == 6)
+                                        if (genNames[j].TagNo == GeneralName.UniformResourceIdentifier)
                                         {
                                             String ret = DerIA5String.GetInstance(genNames[j].Name).GetString();
                                             // The crlDistributionPoint distributionPoint is a multi valued field; pick the
@@ -133,17 +132,17 @@ namespace P7SViewer
         {
             try
             {
-                byte[] CrlByteArray = DownloadBytesFromURL(new Uri(crlUrl));
-                Asn1Object obj = Asn1Object.FromByteArray(CrlByteArray);
+                byte[] crlBytes = DownloadBytesFromURL(new Uri(crlUrl));
+                Asn1Object obj = Asn1Object.FromByteArray(crlBytes);
                 Asn1Sequence asnSeqCrl = Asn1Sequence.GetInstance(obj);
-                CertificateList certificate = CertificateList.GetInstance(asnSeqCrl);
-                X509Crl crlFileStream = new X509Crl(certificate);
+                CertificateList certificateList = CertificateList.GetInstance(asnSeqCrl);
+                X509Crl crl = new X509Crl(certificateList);
                 // The list counts only when its issuer signed it and it is still current.
-                crlFileStream.Verify(issuerCert.GetPublicKey());
-                if (crlFileStream.NextUpdate != null && crlFileStream.NextUpdate.Value < DateTime.UtcNow)
+                crl.Verify(issuerCert.GetPublicKey());
+                if (crl.NextUpdate != null && crl.NextUpdate.Value < DateTime.UtcNow)
                     throw new Exception("CRL-ul a expirat.");
-                crlFileStream.GetRevokedCertificates();
-                if (crlFileStream.IsRevoked(revokedCert))
+                crl.GetRevokedCertificates();
+                if (crl.IsRevoked(revokedCert))
                     return true;
 
                 return false;
@@ -338,7 +337,7 @@ namespace P7SViewer
         /// <summary>
         /// Gets the content of attribute from input string (,)
         /// </summary>
-        private static string cInfo(string InformationString, string ExpressionString)
+        private static string GetAttributeValue(string InformationString, string ExpressionString)
         {
             try
             {
@@ -378,13 +377,13 @@ namespace P7SViewer
                 item.SubItems.Add(signer.SignatureCertificate.GetNameInfo(X509NameType.SimpleName, false));
                 item.ImageIndex = 17;
 
-                string nuem = cInfo(signer.SignatureCertificate.Subject, "O=");
-                string email = cInfo(signer.SignatureCertificate.Subject, "E=");
+                string companyName = GetAttributeValue(signer.SignatureCertificate.Subject, "O=");
+                string email = GetAttributeValue(signer.SignatureCertificate.Subject, "E=");
 
-                if (!string.IsNullOrEmpty(nuem))
+                if (!string.IsNullOrEmpty(companyName))
                 {
                     item = listViewSignedFileProperties.Items.Add("Nume companie");
-                    item.SubItems.Add(nuem);
+                    item.SubItems.Add(companyName);
                     item.ImageIndex = 15; // icon for company
                 }
                 else
@@ -474,8 +473,8 @@ namespace P7SViewer
 
                 item = listViewSignedFileProperties.Items.Add(StringEN.listViewSignedFilePropertiesCertificateStatus);
                 CertificateValidation cs = new CertificateValidation();
-                DigitalCertificateStatus cerificateStatus = cs.VerifyDigitalCertificate(signer.SignatureCertificate, VerificationType.LocalTime);
-                if (cerificateStatus == DigitalCertificateStatus.TimeValid)
+                DigitalCertificateStatus certificateStatus = cs.VerifyDigitalCertificate(signer.SignatureCertificate, VerificationType.LocalTime);
+                if (certificateStatus == DigitalCertificateStatus.TimeValid)
                 {
                     item.SubItems.Add(StringEN.SignerStatusCertificateStatusValid);
                     item.ImageIndex = 20;

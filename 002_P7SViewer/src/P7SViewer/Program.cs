@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using System.Collections;
 using System.IO;
 
 namespace P7SViewer
@@ -18,11 +17,6 @@ namespace P7SViewer
             // process then exits.
             try
             {
-                ArrayList arguments = new ArrayList();
-
-                foreach (string argsItem in args)
-                    arguments.Add(argsItem);
-
                 try
                 {
                     // These calls must run before any form is created.

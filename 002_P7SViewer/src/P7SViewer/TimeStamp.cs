@@ -70,7 +70,7 @@ namespace P7SViewer
                 // in July shows 13:00 in Bucharest (+03:00), whatever the offset today.
                 item = listViewSignedFileProperties.Items.Add(@"Data emiterii marcii");
 
-                // translate GP time to local time
+                // translate UTC time to local time
                 item.SubItems.Add(tsi.SignatureTime.ToLocalTime().ToString());
 
                 item.ImageIndex = 25;
@@ -159,7 +159,7 @@ namespace P7SViewer
         /// <summary>
         /// The OK button is also the CancelButton, so Esc closes the dialog too.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonOK_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -300,7 +300,7 @@ namespace P7SViewer
             this.buttonOK.TabIndex = 1;
             this.buttonOK.Text = "OK";
             this.buttonOK.UseVisualStyleBackColor = true;
-            this.buttonOK.Click += new System.EventHandler(this.button1_Click);
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
             // 
             // groupBox1
             // 
