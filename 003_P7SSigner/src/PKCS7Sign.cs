@@ -102,10 +102,10 @@ public class PKCS7Sign
     {
         try
         {
-            X509Chain chain1 = new X509Chain();
-            chain1.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
-            chain1.Build(signingCertificate);
-            return chain1;
+            X509Chain chain = new X509Chain();
+            chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+            chain.Build(signingCertificate);
+            return chain;
         }
         catch
         {
@@ -118,12 +118,12 @@ public class PKCS7Sign
         try
         {
             byte[] msg = { 0xa6, 0x64, 0xea, 0xb8, 0x89, 0x04, 0xc2, 0xac, 0x48, 0x43, 0x41, 0x0e };
-            var ContentInfo = new ContentInfo(msg);
-            var SignedCms = new SignedCms(ContentInfo);
-            var CmsSigner = new CmsSigner(cert);
-            CmsSigner.IncludeOption = X509IncludeOption.EndCertOnly;
-            SignedCms.ComputeSignature(CmsSigner, false);
-            var encoded = SignedCms.Encode();
+            var contentInfo = new ContentInfo(msg);
+            var signedCms = new SignedCms(contentInfo);
+            var cmsSigner = new CmsSigner(cert);
+            cmsSigner.IncludeOption = X509IncludeOption.EndCertOnly;
+            signedCms.ComputeSignature(cmsSigner, false);
+            var encoded = signedCms.Encode();
         }
         catch (Exception e)
         {
@@ -294,7 +294,7 @@ public class PKCS7Sign
 
             var escTokenStream = new Asn1InputStream(new MemoryStream(timestampToken));
             var escTimeStampAttribute = new Asn1EncodableVector();
-            escTimeStampAttribute.Add(new DerObjectIdentifier("1.2.840.113549.1.9.16.2.25"));
+            escTimeStampAttribute.Add(Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAAEtsEscTimeStamp);
             var escTokenSequence = (Asn1Sequence)escTokenStream.ReadObject();
             escTimeStampAttribute.Add(new DerSet(escTokenSequence));
             unsignedAttributes.Add(new DerSequence(escTimeStampAttribute));
