@@ -48,7 +48,7 @@ namespace FileDecryptor
 
 		void SetLanguage()
 		{
-			this.Text = StringEN.formP7SSigner;
+			this.Text = StringEN.formP7MViewer;
 			this.labelSource.Text = StringEN.labelSource;
 			this.inputBox.Text = StringEN.labelNoFileSelected;
 			this.groupBoxSigners.Text = StringEN.groupBoxSigners;

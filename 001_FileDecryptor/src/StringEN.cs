@@ -16,7 +16,7 @@ namespace FileDecryptor
         internal static string buttonQuit = "Iesire";
 
 
-        internal static string formP7SSigner = "P7E Viewer";
+        internal static string formP7MViewer = "P7E Viewer";
         internal static string toolStripStatusLabel = "P7E Viewer";
         /// <summary>
         /// The trailing space separates this prompt from whatever text follows it.
