@@ -283,12 +283,10 @@ namespace PDFTrustSigner
                     }
                 }
 
-                byte[] tsaToken = tsaResponse;
-
                 CmsSignedData cmsSignedData = new CmsSignedData(msgSignature);
                 SignerInformation signerInformation = cmsSignedData.GetSignerInfos().GetSigners()[0];
                 System.Collections.Generic.Dictionary<DerObjectIdentifier, object> unsignedAtrributes = new System.Collections.Generic.Dictionary<DerObjectIdentifier, object>();
-                DerSet derSetTST = new DerSet(new Asn1InputStream(tsaToken).ReadObject());
+                DerSet derSetTST = new DerSet(new Asn1InputStream(tsaResponse).ReadObject());
                 Org.BouncyCastle.Asn1.Cms.Attribute attributeTimeStampToken = new Org.BouncyCastle.Asn1.Cms.Attribute(new DerObjectIdentifier(FormPDFSigner.ID_TIME_STAMP_TOKEN), derSetTST);
                 unsignedAtrributes.Add(attributeTimeStampToken.AttrType, attributeTimeStampToken);
 
@@ -329,7 +327,7 @@ namespace PDFTrustSigner
                 generator.SetCertReq(true);
 
                 BigInteger nonce = BigInteger.ValueOf(DateTime.Now.Ticks);
-                TimeStampRequest request = generator.Generate("2.16.840.1.101.3.4.2.1", imprint, nonce);
+                TimeStampRequest request = generator.Generate(TspAlgorithms.Sha256, imprint, nonce);
                 byte[] requestBytes = request.GetEncoded();
 
                 // Calling the timestamping server
@@ -340,9 +338,7 @@ namespace PDFTrustSigner
                 response.Validate(request);
 
                 // Check if the TSA request was successful
-                object failInfo = response.GetFailInfo();
-                int value = (failInfo == null) ? 0 : 1;
-                if (value != 0)
+                if (response.GetFailInfo() != null)
                 {
                     // Since we're not supporting any extensions 
                     // and TSA did not succeed, we throw an error
@@ -354,8 +350,7 @@ namespace PDFTrustSigner
                 {
                     throw new System.Exception("TSA: '" + tsaURL + "' " + StringEN.invalidTSAToken);
                 }
-                byte[] tsTokenBytes = tsToken.GetEncoded();
-                return tsTokenBytes;
+                return tsToken.GetEncoded();
             }
             catch (System.Exception ex)
             {
@@ -598,12 +593,12 @@ namespace PDFTrustSigner
                     MemoryStream bOut = new MemoryStream();
                     int signLenght = 0;
                     byte[] bytesBuffer = new byte[8192];
-                    while ((signLenght = rangeStream.Read(bytesBuffer, 0, 8192)) > 0)
+                    while ((signLenght = rangeStream.Read(bytesBuffer, 0, bytesBuffer.Length)) > 0)
                     {
                         bOut.Write(bytesBuffer, 0, signLenght);
                     }
 
-                    byte[] x509CertificateBytes = null;
+                    byte[] signature = null;
                     // Do the signature
                     if (checkBoxTimestampDocument.Checked)
                     {
@@ -612,14 +607,14 @@ namespace PDFTrustSigner
                         {
                             TSAServer = _TSA_OFFICIAL_;
                         }
-                        x509CertificateBytes = SignMsgTSA(bOut.ToArray(), card, TSAServer, null); //if null use default TSA certificate
+                        signature = SignMsgTSA(bOut.ToArray(), card, TSAServer, null); //if null use default TSA certificate
                     }
                     else
                     {
-                        x509CertificateBytes = SignMsg(bOut.ToArray(), card);
+                        signature = SignMsg(bOut.ToArray(), card);
                     }
 
-                    if (x509CertificateBytes == null)
+                    if (signature == null)
                     {
                         try
                         {
@@ -642,7 +637,7 @@ namespace PDFTrustSigner
                     byte[] paddedSignature = new byte[contentEstimated];
                     pdfDictionary = new PdfDictionary();
 
-                    Array.Copy(x509CertificateBytes, 0, paddedSignature, 0, x509CertificateBytes.Length);
+                    Array.Copy(signature, 0, paddedSignature, 0, signature.Length);
 
                     pdfDictionary.Put(PdfName.Contents, new PdfString(paddedSignature).SetHexWriting(true));
                     signatureAppearance.Close(pdfDictionary);

@@ -113,6 +113,11 @@ namespace PDFTrustSigner
         internal static string PDFIsEncrypted = "Documentul PDF este criptat. Pentru aplicarea semnaturii introduceti parola de decriptare!";
 
         // Form field PDF signature image
+        /// <summary>
+        /// Each filter entry is a "description|pattern" pair, and patterns in one entry are
+        /// separated by semicolons, so adding a format means adding it both to the combined first
+        /// entry and as its own pair.
+        /// </summary>
         internal static string ImageFileFilter = "Toate fișierele de tip imagine|*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tif;*.tiff;*.wmf" +
                                                         "|Fișiere BMP (*.bmp)|*.bmp" +
                                                         "|Fișiere GIF (*.gif)|*.gif" +
@@ -123,11 +128,6 @@ namespace PDFTrustSigner
 
         internal static string openImageFileTitle = "Selectați fișierul imagine";
 
-        /// <summary>
-        /// Each filter entry is a "description|pattern" pair, and patterns in one entry are
-        /// separated by semicolons, so adding a format means adding it both to the combined first
-        /// entry and as its own pair.
-        /// </summary>
         internal static string invalidNumericArgument = "Introduceți ca parametru un număr pozitiv";
 
         internal static string imageNotExists = "Pentru a adăuga o imagine în semnătură, selectați fișierul corespunzător acesteia!";
