@@ -343,7 +343,7 @@ public class PKCS7Sign
             var requestGenerator = new TimeStampRequestGenerator();
             requestGenerator.SetCertReq(true);
             if (TimeStamping.PolicyOID != null)
-                requestGenerator.SetReqPolicy(TimeStamping.PolicyOID.Value.ToString());
+                requestGenerator.SetReqPolicy(TimeStamping.PolicyOID.Value);
 
             TimeStampRequest request = null;
             if (TimeStamping.UseNonce)

@@ -374,12 +374,12 @@ namespace PDFTrustSigner
 
                 tsaWebRequest.ContentLength = requestBytes.Length;
 
-                Stream stream = tsaWebRequest.GetRequestStream();
-                stream.Write(requestBytes, 0, requestBytes.Length);
-                stream.Close();
+                Stream requestStream = tsaWebRequest.GetRequestStream();
+                requestStream.Write(requestBytes, 0, requestBytes.Length);
+                requestStream.Close();
 
                 WebResponse tsaWebResponse = tsaWebRequest.GetResponse();
-                Stream stream2 = tsaWebResponse.GetResponseStream();
+                Stream responseStream = tsaWebResponse.GetResponseStream();
 
                 byte[] buffer = new byte[4096];
                 byte[] response;
@@ -389,7 +389,7 @@ namespace PDFTrustSigner
                     int numRead;
                     do
                     {
-                        numRead = stream2.Read(buffer, 0, buffer.Length);
+                        numRead = responseStream.Read(buffer, 0, buffer.Length);
                         resultStream.Write(buffer, 0, numRead);
                     } while (numRead != 0);
                     response = resultStream.ToArray();
@@ -1463,7 +1463,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("Position");
                 try
                 {
-                    comboBoxBasicSignaturePosition.SelectedIndex = int.Parse(xmlTextReader.ReadElementString().ToString());
+                    comboBoxBasicSignaturePosition.SelectedIndex = int.Parse(xmlTextReader.ReadElementString());
                 }
                 catch
                 {
@@ -1472,7 +1472,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("Page");
                 try
                 {
-                    comboBoxBasicSignaturePage.SelectedIndex = int.Parse(xmlTextReader.ReadElementString().ToString());
+                    comboBoxBasicSignaturePage.SelectedIndex = int.Parse(xmlTextReader.ReadElementString());
                 }
                 catch
                 {
@@ -1481,7 +1481,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("ShowSignature");
                 try
                 {
-                    checkBoxShowSignature.Checked = bool.Parse(xmlTextReader.ReadElementString().ToString());
+                    checkBoxShowSignature.Checked = bool.Parse(xmlTextReader.ReadElementString());
                 }
                 catch
                 {
@@ -1490,7 +1490,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("SigningReason");
                 try
                 {
-                    reasonText.Text = xmlTextReader.ReadElementString().ToString().Trim();
+                    reasonText.Text = xmlTextReader.ReadElementString().Trim();
                 }
                 catch
                 {
@@ -1499,7 +1499,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("SigningLocation");
                 try
                 {
-                    locationText.Text = xmlTextReader.ReadElementString().ToString().Trim();
+                    locationText.Text = xmlTextReader.ReadElementString().Trim();
                 }
                 catch
                 {
@@ -1508,7 +1508,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("TimeStampDocument");
                 try
                 {
-                    checkBoxTimestampDocument.Checked = bool.Parse(xmlTextReader.ReadElementString().ToString());
+                    checkBoxTimestampDocument.Checked = bool.Parse(xmlTextReader.ReadElementString());
                 }
                 catch
                 {
@@ -1517,7 +1517,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("TimeStampingServer");
                 try
                 {
-                    comboBoxTimestampingServer.SelectedIndex = int.Parse(xmlTextReader.ReadElementString().ToString());
+                    comboBoxTimestampingServer.SelectedIndex = int.Parse(xmlTextReader.ReadElementString());
                 }
                 catch
                 {
@@ -1526,7 +1526,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("TSAAuthentication");
                 try
                 {
-                    checkBoxTSAAuth.Checked = bool.Parse(xmlTextReader.ReadElementString().ToString().Trim());
+                    checkBoxTSAAuth.Checked = bool.Parse(xmlTextReader.ReadElementString().Trim());
                 }
                 catch
                 {
@@ -1535,7 +1535,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("TSAUsername");
                 try
                 {
-                    textBoxUsername.Text = xmlTextReader.ReadElementString().ToString().Trim();
+                    textBoxUsername.Text = xmlTextReader.ReadElementString().Trim();
                 }
                 catch
                 {
@@ -1544,7 +1544,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("TSAPassword");
                 try
                 {
-                    textBoxPassword.Text = UnprotectPassword(xmlTextReader.ReadElementString().ToString().Trim());
+                    textBoxPassword.Text = UnprotectPassword(xmlTextReader.ReadElementString().Trim());
                 }
                 catch
                 {
@@ -1553,7 +1553,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("Certify");
                 try
                 {
-                    checkBoxCertify.Checked = bool.Parse(xmlTextReader.ReadElementString().ToString().Trim());
+                    checkBoxCertify.Checked = bool.Parse(xmlTextReader.ReadElementString().Trim());
                 }
                 catch
                 {
@@ -1563,7 +1563,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("SignaturePositionAdvanced");
                 try
                 {
-                    radioButtonAdvancedSignature.Checked = bool.Parse(xmlTextReader.ReadElementString().ToString());
+                    radioButtonAdvancedSignature.Checked = bool.Parse(xmlTextReader.ReadElementString());
                     radioButtonBasicSignature.Checked = !radioButtonAdvancedSignature.Checked;
                 }
                 catch
@@ -1572,7 +1572,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("TopLeft");
                 try
                 {
-                    textBoxAdvancedXCoord.Text = int.Parse(xmlTextReader.ReadElementString().ToString().Trim()).ToString();
+                    textBoxAdvancedXCoord.Text = int.Parse(xmlTextReader.ReadElementString().Trim()).ToString();
                 }
                 catch
                 {
@@ -1581,7 +1581,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("TopRight");
                 try
                 {
-                    textBoxAdvancedYCoord.Text = int.Parse(xmlTextReader.ReadElementString().ToString().Trim()).ToString();
+                    textBoxAdvancedYCoord.Text = int.Parse(xmlTextReader.ReadElementString().Trim()).ToString();
                 }
                 catch
                 {
@@ -1590,7 +1590,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("BottomLeft");
                 try
                 {
-                    textBoxAdvancedWidth.Text = int.Parse(xmlTextReader.ReadElementString().ToString().Trim()).ToString();
+                    textBoxAdvancedWidth.Text = int.Parse(xmlTextReader.ReadElementString().Trim()).ToString();
                 }
                 catch
                 {
@@ -1599,7 +1599,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("BottomRight");
                 try
                 {
-                    textBoxAdvancedHeight.Text = int.Parse(xmlTextReader.ReadElementString().ToString().Trim()).ToString();
+                    textBoxAdvancedHeight.Text = int.Parse(xmlTextReader.ReadElementString().Trim()).ToString();
                 }
                 catch
                 {
@@ -1611,7 +1611,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("SignatureImage");
                 try
                 {
-                    checkBoxIncludeImage.Checked = bool.Parse(xmlTextReader.ReadElementString().ToString().Trim());
+                    checkBoxIncludeImage.Checked = bool.Parse(xmlTextReader.ReadElementString().Trim());
                 }
                 catch
                 {
@@ -1622,7 +1622,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("SignatureImagePath");
                 try
                 {
-                    textBoxImageFile.Text = xmlTextReader.ReadElementString().ToString().Trim();
+                    textBoxImageFile.Text = xmlTextReader.ReadElementString().Trim();
                     if (!File.Exists(textBoxImageFile.Text))
                     {
                         checkBoxIncludeImage.Checked = false;
@@ -1640,7 +1640,7 @@ namespace PDFTrustSigner
                 try
                 {
                     string imageType = "0";
-                    imageType = xmlTextReader.ReadElementString().ToString().Trim();
+                    imageType = xmlTextReader.ReadElementString().Trim();
                     if (imageType == "0")
                     {
                         radioButtonImageAndText.Checked = true;
@@ -1661,7 +1661,7 @@ namespace PDFTrustSigner
                 xmlTextReader.ReadToDescendant("HashAlgorithm");
                 try
                 {
-                    comboBoxHash.SelectedIndex = int.Parse(xmlTextReader.ReadElementString().ToString());
+                    comboBoxHash.SelectedIndex = int.Parse(xmlTextReader.ReadElementString());
                 }
                 catch
                 {
